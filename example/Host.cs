@@ -38,7 +38,7 @@ public static class Host {
 				Input.mouseHeld = true;
 				Frames(1);
 				Input.mouseHeld = false;
-				Frames(1);
+				Frames(2);
 				break;
 			case "hover":
 				Point(rest);

@@ -3,38 +3,39 @@ using UnityEngine;
 public class MainCameraScript : MonoBehaviour
 {
 
-	private bool Collided;
+	// The side of the Border touched: 1 right, -1 left, 0 none.
+	private float Collided;
 	public float ScrollSpeed = 10f;
 	public float ScrollEdge = 100f;
 
 	void Update () {
 
-		// Collided blocks scrolling in both directions, not just toward the border that was
-		// touched.
-		if (Input.mousePosition.x >= Screen.width - ScrollEdge*100f && !Collided)
+		// Touching a Border stops scrolling toward that border only. ScrollEdge is the edge's
+		// width in pixels.
+		if (Input.mousePosition.x >= Screen.width - ScrollEdge && Collided <= 0)
 		{
 			transform.Translate(Vector3.right * Time.deltaTime * ScrollSpeed);
 		}
 
-		if (Input.mousePosition.x <= 0 + ScrollEdge * 100f && !Collided)
+		if (Input.mousePosition.x <= 0 + ScrollEdge && Collided >= 0)
 		{
 			transform.Translate(Vector3.left * Time.deltaTime * ScrollSpeed);
 		}
 	}
 
-	void OnTrigerEnter2D(Collision2D obj)
+	void OnTriggerEnter2D(Collider2D obj)
 	{
 		if (obj.gameObject.tag.Equals("Border"))
 		{
-			Collided = true;
+			Collided = obj.transform.position.x > transform.position.x ? 1 : -1;
 		}
 	}
 
-	void OnTrigerExit2D(Collision2D obj)
+	void OnTriggerExit2D(Collider2D obj)
 	{
 		if (obj.gameObject.tag.Equals("Border"))
 		{
-			Collided = false;
+			Collided = 0;
 		}
 	}
 }

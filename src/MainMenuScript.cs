@@ -69,7 +69,7 @@ public class MainMenuScript : MonoBehaviour {
     {
         if (_isCredits)
         {
-            
+            GUI.Label(new Rect(Screen.width/6, Screen.height/4, Screen.width*2/3, Screen.height/2), "Credits: made by the game's makers. Thank you for playing!");
         }
     }
 }

@@ -53,6 +53,14 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void CreditsShowTheirTextAndBackReturnsToTheMenu() {
+		Play(new[] { "click Credits" });
+		Assert.Equal("Credits: made by the game's makers. Thank you for playing!", Drawn("label"));
+		Run(new[] { "click back" });
+		Assert.Equal(new[] { "New game", "Credits", "Exit" }, Engine.gui.Select(call => call.text));
+	}
+
+	[Fact]
 	public void ExitEndsTheProgram() {
 		Play(new[] { "click Exit" });
 		Assert.True(Engine.quit);
@@ -225,5 +233,20 @@ public class GameTests {
 		Assert.Equal("WHAT DO WE DO NOW???", Drawn("label"));
 		Run(new[] { "key space" });
 		Assert.Empty(Engine.gui);
+	}
+
+	[Fact]
+	public void CameraScrollsAtTheEdgesUntilABorderStopsIt() {
+		Play(Room, new[] { "mouse 1199 300", "wait 1" });
+		var camera = GameObject.Find("Main Camera").transform;
+		float right = camera.position.x;
+		Run(new[] { "wait 1" });
+		Assert.True(right > 0);
+		Assert.Equal(right, camera.position.x);
+		Run(new[] { "mouse 0 300", "wait 1" });
+		float left = camera.position.x;
+		Run(new[] { "wait 1" });
+		Assert.True(left < 0);
+		Assert.Equal(left, camera.position.x);
 	}
 }

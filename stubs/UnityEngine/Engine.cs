@@ -259,6 +259,8 @@ namespace UnityEngine {
 
 		public static void Label(Rect position, string text, GUIStyle style) { Draw("label", position, text); }
 
+		public static void Label(Rect position, string text) { Draw("label", position, text); }
+
 		public static string TextArea(Rect position, string text, GUIStyle style) {
 			Draw("textarea", position, text);
 			return text;
