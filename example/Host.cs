@@ -9,7 +9,6 @@ using UnityEngine;
 
 public static class Host {
 	private static List<string> lastScreen = new List<string>();
-	private static bool loaded;
 
 	public static void Main() {
 		Start();
@@ -123,10 +122,6 @@ public static class Host {
 
 	/// <summary>Prints each label's, text area's and button's text and each texture drawn, where the screen differs from the last print.</summary>
 	private static void Print() {
-		if (loaded) {
-			loaded = false;
-			Frames(1);
-		}
 		var screen = Engine.gui.Select(call => call.kind + ": " + call.text).ToList();
 		if (!screen.SequenceEqual(lastScreen)) {
 			lastScreen = screen;
@@ -136,7 +131,6 @@ public static class Host {
 
 	private static void Build(string scene) {
 		Console.WriteLine("scene: " + scene);
-		loaded = true;
 		if (scene == "MainMenu") {
 			new GameObject("MainMenu").AddComponent<MainMenuScript>();
 		} else if (scene == "EndingScene") {
