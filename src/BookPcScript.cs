@@ -13,7 +13,7 @@ public class BookPcScript : MonoBehaviour {
 	public AudioClip FireSound;
 	public AudioClip ComputerSound;
 	private AudioSource auudio;
-	private Color burnColor = new Color(40, 0, 0, 255);
+	private Color burnColor = new Color(40f / 255f, 0, 0, 1);
 	private DoorScript doorscr;
 
 	void Start () {
@@ -23,9 +23,9 @@ public class BookPcScript : MonoBehaviour {
 	}
 
 	void OnMouseOver() {
-		// The onFlames and burned checks keep a second click from restarting the sequence while it
-		// is burning or after it has burned.
-		if (Input.GetMouseButtonUp(0) && !onFlames && !burned && doorscr.HusbandoSecure) {
+		// The IsInvoking, onFlames and burned checks keep a second click from restarting the
+		// sequence before the fire starts, while it is burning or after it has burned.
+		if (Input.GetMouseButtonUp(0) && !IsInvoking("SetFire") && !onFlames && !burned && doorscr.HusbandoSecure) {
 			auudio.PlayOneShot(ComputerSound, 1f);
 			GetComponent<InteractScript>().IsInteractable = false;
 			GetComponent<SpriteRenderer>().sprite = BurnedSprite;

@@ -203,7 +203,7 @@ public class GameTests {
 		Run(new[] { "wait 0.3", "drag Extinguisher BookPc" });
 		Assert.Contains("BookPcParticles: particles play", output.ToString());
 		Assert.Contains("BookPcParticles: particles stop", output.ToString());
-		Assert.EndsWith("colour RGBA(40.00, 0.00, 0.00, 255.00)", Show("BookPc"));
+		Assert.EndsWith("colour RGBA(0.16, 0.00, 0.00, 1.00)", Show("BookPc"));
 	}
 
 	[Fact]

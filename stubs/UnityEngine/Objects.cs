@@ -85,6 +85,8 @@ namespace UnityEngine {
 
 		/// <summary>Calls the method once that much game time has passed, unless the object is destroyed by then.</summary>
 		public void Invoke(string methodName, float time) { Engine.invokes.Add(Tuple.Create(this, methodName, Time.time + time)); }
+
+		public bool IsInvoking(string methodName) { return Engine.invokes.Any(call => call.Item1 == this && call.Item2 == methodName); }
 	}
 
 	public class Transform : Component {
