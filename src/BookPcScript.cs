@@ -12,13 +12,13 @@ public class BookPcScript : MonoBehaviour {
 	public Sprite BurnedSprite;
 	public AudioClip FireSound;
 	public AudioClip ComputerSound;
-	private AudioSource auudio;
+	private AudioSource audioSource;
 	private Color burnColor = new Color(40f / 255f, 0, 0, 1);
 	private DoorScript doorscr;
 
 	void Start () {
 		particleSystems = GetComponentsInChildren<ParticleSystem>();
-		auudio = GameObject.Find("Main Camera").GetComponent<AudioSource>();
+		audioSource = GameObject.Find("Main Camera").GetComponent<AudioSource>();
 		doorscr = GameObject.FindGameObjectWithTag("Door").GetComponentInChildren<DoorScript>();
 	}
 
@@ -26,7 +26,7 @@ public class BookPcScript : MonoBehaviour {
 		// The IsInvoking, onFlames and burned checks keep a second click from restarting the
 		// sequence before the fire starts, while it is burning or after it has burned.
 		if (Input.GetMouseButtonUp(0) && !IsInvoking("SetFire") && !onFlames && !burned && doorscr.HusbandoSecure) {
-			auudio.PlayOneShot(ComputerSound, 1f);
+			audioSource.PlayOneShot(ComputerSound, 1f);
 			GetComponent<InteractScript>().IsInteractable = false;
 			GetComponent<SpriteRenderer>().sprite = BurnedSprite;
 			// The sprite swaps at once, but the flames and fire sound only start 1.5 s later, in
@@ -57,7 +57,7 @@ public class BookPcScript : MonoBehaviour {
 
 	void SetFire() {
 		onFlames = true;
-		auudio.PlayOneShot(FireSound, 1f);
+		audioSource.PlayOneShot(FireSound, 1f);
 		foreach (ParticleSystem parti in particleSystems) {
 			parti.Play(true);
 		}

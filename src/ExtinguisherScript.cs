@@ -7,15 +7,15 @@ using UnityEngine;
 public class ExtinguisherScript : MonoBehaviour {
 	public AudioClip GesinimoGarsas;
 	private ParticleSystem ps;
-	private AudioSource audioo;
+	private AudioSource audioSource;
 
 	void Start () {
 		ps = GetComponentInChildren<ParticleSystem>();
-		audioo = GameObject.Find("Main Camera").GetComponent<AudioSource>();
+		audioSource = GameObject.Find("Main Camera").GetComponent<AudioSource>();
 	}
 
 	void OnMouseEnter() {
-		audioo.PlayOneShot(GesinimoGarsas, 1f);
+		audioSource.PlayOneShot(GesinimoGarsas, 1f);
 		ps.Play(true);
 	}
 

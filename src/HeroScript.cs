@@ -93,11 +93,11 @@ public class HeroScript : MonoBehaviour {
 		transform.localScale = new Vector2 (walkingDir, 1);
 		if (actionStart) {
 			anim.SetBool ("isWalking", true);
-			IList<int> directiones;
-			directiones = new List<int>() {
+			IList<int> directions;
+			directions = new List<int>() {
 				-1, 1
 			};
-			walkingDir = directiones [Random.Range (0, 2)];
+			walkingDir = directions [Random.Range (0, 2)];
 			Debug.Log ("we go for a walk! directiom: " + walkingDir);
 			actionStart = false;
 			Invoke ("SetRandomState", 3f);

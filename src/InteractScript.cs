@@ -13,7 +13,7 @@ public class InteractScript : MonoBehaviour {
 	public AudioClip YourSound;
 
 	private InventoryScript inventory;
-	private AudioSource audioo;
+	private AudioSource audioSource;
 	private DialogScript RandomDialog;
 
 
@@ -28,7 +28,7 @@ public class InteractScript : MonoBehaviour {
 
 	void Start() {
 		inventory = GameObject.Find("Main Camera").GetComponent<InventoryScript>();
-		audioo = GameObject.Find("Main Camera").GetComponent<AudioSource>();
+		audioSource = GameObject.Find("Main Camera").GetComponent<AudioSource>();
 		startZpos = gameObject.transform.position.z;
 		RandomDialog = GameObject.Find("Main Camera").GetComponent<DialogScript>();
 	}
@@ -49,7 +49,7 @@ public class InteractScript : MonoBehaviour {
 				// reference to it and its tag.
 				gameObject.SetActive(false);
 				inventory.AddItem(gameObject);
-				audioo.PlayOneShot(YourSound, 1f);
+				audioSource.PlayOneShot(YourSound, 1f);
 			}
 		}
 	}

@@ -3,11 +3,11 @@ using UnityEngine;
 public class SinkScript : MonoBehaviour {
 
     private ParticleSystem ps;
-    private AudioSource audioo;
+    private AudioSource audioSource;
 	// Use this for initialization
 	void Start () {
 	    ps = GetComponentInChildren<ParticleSystem>();
-        audioo = GetComponent<AudioSource>();
+        audioSource = GetComponent<AudioSource>();
 	}
 
     /// <summary>
@@ -16,13 +16,13 @@ public class SinkScript : MonoBehaviour {
     /// </summary>
     void OnMouseEnter()
     {
-        audioo.Play();
+        audioSource.Play();
         ps.Play(true);
     }
 
     void OnMouseExit()
     {
-        audioo.Stop();
+        audioSource.Stop();
         ps.Stop(true);
     }
 }
