@@ -225,8 +225,7 @@ public class DoorScript : MonoBehaviour {
 		foreach (GameObject gObj in gObjs)
 		{
 			if (gObj != null) {
-				InteractScript Control2 = gObj.GetComponent<InteractScript>();
-				Control2.IsPickable = true;
+				gObj.GetComponent<InteractScript>().IsPickable = true;
 			}
 		}
 	}

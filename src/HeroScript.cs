@@ -54,8 +54,7 @@ public class HeroScript : MonoBehaviour {
 			RandomDialog.DelayRandomState = false;
 		} else {
 			RandomDialog.HideText();
-			IList<string> states;
-			states = new List<string>() {
+			IList<string> states = new List<string>() {
 				"idle",
 				"walk",
 				"think"
@@ -93,11 +92,10 @@ public class HeroScript : MonoBehaviour {
 		transform.localScale = new Vector2 (walkingDir, 1);
 		if (actionStart) {
 			anim.SetBool ("isWalking", true);
-			IList<int> directions;
-			directions = new List<int>() {
+			IList<int> directions = new List<int>() {
 				-1, 1
 			};
-			walkingDir = directions [Random.Range (0, 2)];
+			walkingDir = directions [Random.Range (0, directions.Count)];
 			Debug.Log ("we go for a walk! directiom: " + walkingDir);
 			actionStart = false;
 			Invoke ("SetRandomState", 3f);

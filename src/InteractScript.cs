@@ -35,15 +35,14 @@ public class InteractScript : MonoBehaviour {
 
 	void OnMouseOver () { 
 		if (IsInteractable) {
-			Color colorB;
-			colorB = new Color();
-			colorB.r = 0.6f;
-			colorB.g = 0.6f;
-			colorB.b = 1;
+			Color hoverColor = new Color();
+			hoverColor.r = 0.6f;
+			hoverColor.g = 0.6f;
+			hoverColor.b = 1;
 			// Pickable objects are tinted slightly see-through (alpha 0.8) so they look different
 			// from ones that are only interactable.
-			colorB.a = IsPickable ? 1 - 0.2f : 1;
-			renderer.material.color = colorB;
+			hoverColor.a = IsPickable ? 1 - 0.2f : 1;
+			renderer.material.color = hoverColor;
 			if (IsPickable && Input.GetMouseButtonDown(0)) {
 				// The object is deactivated, not destroyed, so the inventory still holds a live
 				// reference to it and its tag.
@@ -72,8 +71,7 @@ public class InteractScript : MonoBehaviour {
 		if (IsDragable) {
 			screenPoint = Camera.main.WorldToScreenPoint(scanPos);
 			curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z);
-			Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint);
-			transform.position = curPosition;
+			transform.position = Camera.main.ScreenToWorldPoint(curScreenPoint);
 			// Forces z to -0.1 while dragging, which OnMouseExit undoes.
 			transform.position = new Vector3(transform.position.x, transform.position.y, -0.1f);
 		}

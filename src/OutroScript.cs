@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using System;
 
 public class OutroScript : MonoBehaviour {
 

@@ -18,21 +18,17 @@ public class ReSkinAnimationScript : MonoBehaviour
     /// </summary>
     void LateUpdate()
     {
-        string spriteNameIdle;
-        string spriteNameWalk;
-
         var allSpritesIdle = Resources.LoadAll<Sprite>("SpriteSheets/" + SkinSheetNameIdle);
         var allSpritesWalk = Resources.LoadAll<Sprite>("SpriteSheets/" + SkinSheetNameWalk);
         
         foreach (SpriteRenderer spriteRenderer in GetComponentsInChildren<SpriteRenderer>())
         {
-            spriteNameIdle = spriteRenderer.sprite.name;
-            spriteNameWalk = spriteRenderer.sprite.name;
+            string spriteName = spriteRenderer.sprite.name;
 
             // Sprites are matched by name, so a skin sheet must reuse the same sprite names as the
             // original.
-            Sprite newSpriteIdle = Array.Find(allSpritesIdle, item => item.name == spriteNameIdle);
-            Sprite newSpriteWalk = Array.Find(allSpritesWalk, item => item.name == spriteNameWalk);
+            Sprite newSpriteIdle = Array.Find(allSpritesIdle, item => item.name == spriteName);
+            Sprite newSpriteWalk = Array.Find(allSpritesWalk, item => item.name == spriteName);
 
             if (newSpriteIdle)
             {
